@@ -10,6 +10,7 @@ public class GameOver_RankingButton : MonoBehaviour
 	
 	// Use this for initialization
 	void Start (){
+		initLeaderBoard();
 	}
 	void initLeaderBoard(){
 		string currentPlatform = string.Empty;

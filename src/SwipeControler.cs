@@ -18,6 +18,7 @@ public class SwipeControler : MonoBehaviour {
 	
 	private Vector3 screenPoint;
 	private Vector3 offset;
+	private Vector3 beganPosition;  //the strip's position when the touch began
 		
 	void Start ()
 	{
@@ -31,6 +32,8 @@ public class SwipeControler : MonoBehaviour {
 		 	if (touch.phase == TouchPhase.Began) {
 				fp = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,
 				Input.mousePosition.y,screenPoint.z));
+				beganPosition = transform.position;
+				touchPositions.Clear();
 		 	}
 			if (touch.phase == TouchPhase.Moved) {	
 				touchPositions.Add(touch.position);
@@ -69,9 +72,14 @@ public class SwipeControler : MonoBehaviour {
 	}
  
 	private void moveNextFrame(int side) {
+		// One screen width in world units from where the touch began, so a swipe moves one frame;
+		// the frame on the right comes in as the strip moves left.
+		float frameWidth = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, screenPoint.z)).x - Camera.main.ScreenToWorldPoint(new Vector3(0, 0, screenPoint.z)).x;
+		transform.position = beganPosition + new Vector3(side == LOAD_RIGHT_SIDE ? -frameWidth : frameWidth, 0, 0);
 	}
 	
 	private void backOldFrame() {
 		
+		transform.position = beganPosition;
 	}
 }

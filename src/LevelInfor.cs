@@ -1,0 +1,33 @@
+/// <summary>
+/// The goal lines of the pause dialog, one for each goal type of the level.
+/// </summary>
+public class LevelInfor {
+
+	public static string getLevelText (int type) {
+		string levelText = string.Empty;
+		switch (type) {
+		case 1:
+			levelText = "Get " + RecentGameData.firstScore + " points";
+			break;
+		case 2:
+			levelText = "Eat " + RecentGameData.questionRequire + " question tiles";
+			break;
+		case 3:
+			levelText = "Bring the man to the door";
+			break;
+		case 4:
+			levelText = "Eat " + RecentGameData.xRequire + " X tiles";
+			break;
+		case 5:
+			levelText = "Eat the numbers in the table";
+			break;
+		case 6:
+			levelText = "Keep the numbers below 10";
+			break;
+		case 7:
+			levelText = "Shoot " + RecentGameData.ghostDied + " running ghosts";
+			break;
+		}
+		return levelText;
+	}
+}
