@@ -146,6 +146,9 @@ public static class Commands
 		foreach (string label in Engine.GuiTexts) {
 			screen.AppendLine("gui: " + label);
 		}
+		if (Facebook.FB.FacebookImpl != null) {
+			screen.AppendLine("facebook: " + Facebook.FB.FacebookImpl.GetType().Name);
+		}
 		screen.AppendLine("banner: " + (SA_Singleton<UM_AdManager>.instance.IsBannerVisible ? "shown" : "hidden"));
 		foreach (GameObject go in Engine.Objects) {
 			GameMusic music = go.GetComponent<GameMusic>();
@@ -199,6 +202,11 @@ public static class Commands
 			if (child.GetComponent<Play_GhostRunningScript>() != null) {
 				screen.AppendLine("running ghost column: " + cellAt(game, child.position)[1]);
 			}
+		}
+		GameObject hand = GameObject.Find("HandTutorial");
+		if (hand != null) {
+			int[] cell = cellAt(game, hand.transform.position);
+			screen.AppendLine("tutorial hand over row " + cell[0] + " column " + cell[1]);
 		}
 	}
 }

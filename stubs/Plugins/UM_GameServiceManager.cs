@@ -24,12 +24,14 @@ public class UM_GameServiceManager : SA_Singleton<UM_GameServiceManager> {
 
 	public void Connect () {
 		connectionState = UM_ConnectionState.CONNECTING;
+		Debug.Log("Game service: connecting");
 	}
 
 	// the sign-in finishes on a later frame, after the callers have subscribed
 	void Update () {
 		if (connectionState == UM_ConnectionState.CONNECTING) {
 			connectionState = UM_ConnectionState.CONNECTED;
+			Debug.Log("Game service: connected");
 			OnPlayerConnected();
 		}
 	}
