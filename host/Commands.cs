@@ -182,7 +182,8 @@ public static class Commands
 			string mark;
 			if (number != null) {
 				string digits = child.GetComponentInChildren<TextMesh>().text;
-				mark = digits.Length > 0 ? digits : (number.numberType == ConstantConfig.CHAR_QUESTION ? "?" : "X");
+				// A turned X keeps its numberType 500; its animation state tells ? (2) from X (3).
+				mark = digits.Length > 0 ? digits : (child.GetComponent<Animator>().GetInteger("NumberStatus") == 3 ? "X" : "?");
 				cells[cell[0], cell[1]] = mark + cells[cell[0], cell[1]];
 				continue;
 			}

@@ -43,7 +43,13 @@ static class G
 
 	/// <summary>The board cell (row, column) as `show` draws it, e.g. "7", "?", "3M".</summary>
 	public static string Cell(int row, int column) {
-		return Line("board " + row.ToString()[0]).Split(' ', StringSplitOptions.RemoveEmptyEntries)[column];
+		return Line("board " + row).Split(' ', StringSplitOptions.RemoveEmptyEntries)[column];
+	}
+
+	/// <summary>Whether `show` draws the board as the game's matrix holds it, one tile a cell.</summary>
+	public static bool BoardShowsMatrix() {
+		return Enumerable.Range(0, 7).All(r => Line("board " + r).Split(' ', StringSplitOptions.RemoveEmptyEntries)
+			.SequenceEqual(Matrix[r].Select(v => v.ToString())));
 	}
 
 	public static T Get<T>(object target, string field) {
@@ -60,9 +66,13 @@ static class G
 		return Enumerable.Range(0, length).Select(i => Matrix[line[0] + i * dr][line[1] + i * dc]).ToArray();
 	}
 
-	/// <summary>The first line (r1, c1, r2, c2) of digits read in direction (dr, dc) that is a right (or wrong)
-	/// equation and passes the filter.</summary>
+	/// <summary>The first line (r1, c1, r2, c2) of digits read in direction (dr, dc), or else up, that is a right
+	/// (or wrong) equation and passes the filter.</summary>
 	public static int[] FindLine(bool right, int dr = 0, int dc = 1, int length = 3, Func<int[], bool> filter = null) {
+		return find(right, dr, dc, length, filter) ?? (dr == 0 && dc == 1 && filter == null ? find(right, 1, 0, length, null) : null);
+	}
+
+	private static int[] find(bool right, int dr, int dc, int length, Func<int[], bool> filter) {
 		for (int r = 0; r < 7; r++) {
 			for (int c = 0; c < 7; c++) {
 				int[] line = { r, c, r + (length - 1) * dr, c + (length - 1) * dc };
