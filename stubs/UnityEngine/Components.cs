@@ -76,7 +76,6 @@ namespace UnityEngine
 		public void SetInteger(string name, int value) { integers[name] = value; }
 		public int GetInteger(string name) { return integers.TryGetValue(name, out int value) ? value : 0; }
 		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { return bools.TryGetValue(name, out bool value) && value; }
 		public void SetTrigger(string name) { triggers.Add(name); }
 	}
 
@@ -117,7 +116,6 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public float gravityScale = 1f;
-		public bool isKinematic;
 		[NonSerialized] internal float fallSpeed;
 	}
 }

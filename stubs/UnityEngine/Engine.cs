@@ -388,7 +388,7 @@ namespace UnityEngine
 			List<Rigidbody2D> bodies = new List<Rigidbody2D>();
 			foreach (GameObject go in objects) {
 				Rigidbody2D body = go.GetComponent<Rigidbody2D>();
-				if (body != null && !body.isKinematic && go.activeInHierarchy) {
+				if (body != null && go.activeInHierarchy) {
 					bodies.Add(body);
 				}
 			}
