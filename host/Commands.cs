@@ -151,9 +151,8 @@ public static class Commands
 		}
 		screen.AppendLine("banner: " + (SA_Singleton<UM_AdManager>.instance.IsBannerVisible ? "shown" : "hidden"));
 		foreach (GameObject go in Engine.Objects) {
-			GameMusic music = go.GetComponent<GameMusic>();
-			if (music != null && go.audio.isPlaying) {
-				screen.AppendLine("music: " + go.name);
+			if (go.audio != null && go.audio.isPlaying) {
+				screen.AppendLine((go.GetComponent<GameMusic>() != null ? "music: " : "sound: ") + go.name);
 			}
 		}
 		return screen.ToString();
