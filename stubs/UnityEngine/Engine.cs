@@ -102,8 +102,9 @@ namespace UnityEngine
 					call(b, "Start");
 				}
 			}
-			physics();
-			mouseOver();
+			List<BoxCollider2D> boxes = colliders();
+			physics(boxes);
+			mouseOver(boxes);
 			foreach (MonoBehaviour b in behaviours.ToArray()) {
 				if (b.started && isLive(b)) {
 					call(b, "Update");
@@ -249,15 +250,12 @@ namespace UnityEngine
 		internal static void Send(GameObject go, string methodName, object argument) {
 			foreach (Component component in go.components.ToArray()) {
 				if (component is MonoBehaviour b && !b.destroyed) {
-					call(b, methodName, argument);
+					call(b, methodName, argument == null ? new object[0] : new[] { argument });
 				}
 			}
 		}
 
 		private static void call(MonoBehaviour b, string methodName, params object[] arguments) {
-			if (arguments == null || (arguments.Length == 1 && arguments[0] == null)) {
-				arguments = new object[0];
-			}
 			MethodInfo method = find(b.GetType(), methodName, arguments.Length);
 			if (method == null) {
 				return;
@@ -383,8 +381,7 @@ namespace UnityEngine
 		/// Falling bodies, lowest first, rest on the highest solid box below them that they overlap sideways;
 		/// then OnTriggerEnter2D for each pair with a trigger that began to overlap.
 		/// </summary>
-		private static void physics() {
-			List<BoxCollider2D> boxes = colliders();
+		private static void physics(List<BoxCollider2D> boxes) {
 			List<Rigidbody2D> bodies = new List<Rigidbody2D>();
 			foreach (GameObject go in objects) {
 				Rigidbody2D body = go.GetComponent<Rigidbody2D>();
@@ -443,7 +440,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>A held touch over an object's 2D collider sends it OnMouseOver.</summary>
-		private static void mouseOver() {
+		private static void mouseOver(List<BoxCollider2D> boxes) {
 			Camera camera = Camera.main;
 			if (camera == null) {
 				return;
@@ -453,7 +450,7 @@ namespace UnityEngine
 					continue;
 				}
 				Vector3 point = camera.ScreenToWorldPoint(touch.position);
-				foreach (BoxCollider2D box in colliders()) {
+				foreach (BoxCollider2D box in boxes) {
 					Rect r = box.bounds;
 					if (point.x >= r.x && point.x < r.x + r.width && point.y >= r.y && point.y < r.y + r.height) {
 						box.gameObject.SendMessage("OnMouseOver");
