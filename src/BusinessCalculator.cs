@@ -41,7 +41,7 @@ public class BusinessCalculator {
             for (int i = 0; i < rowNumber; i++)
             {
                 newValue = GAME_MATRIX[j][i] + addingValue;
-                if (newValue >= 0)
+                if (newValue >= 0 && GAME_MATRIX[j][i] < ANHXTANH_NUMBER)
                 {
                     GAME_MATRIX[j][i] = newValue;
                     NUMBERS[j, i].GetComponent<Play_NumberScript>().addNumber(addingValue);

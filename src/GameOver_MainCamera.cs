@@ -101,8 +101,10 @@ public class GameOver_MainCamera : MonoBehaviour {
 	}
 	void showHighscoreText(int highScore){
 		string highScoreString = string.Empty;
-		// Pads to at least three digits: 5 becomes "005", 42 becomes "0042", 250 becomes "0250".
-		if (highScore < 100) {
+		// Pads to four digits: 5 becomes "0005", 42 becomes "0042", 250 becomes "0250".
+		if (highScore < 10) {
+			highScoreString += "000" + highScore;
+		} else if (highScore < 100) {
 			highScoreString += "00" + highScore;
 		} else if (highScore < 1000) {
 			highScoreString += "0" + highScore;
@@ -113,7 +115,9 @@ public class GameOver_MainCamera : MonoBehaviour {
 	}
 	void showRecentScoreText(int recentScore){
 		string recentScoreString = string.Empty;
-		if (recentScore < 100) {
+		if (recentScore < 10) {
+			recentScoreString += "000" + recentScore;
+		} else if (recentScore < 100) {
 			recentScoreString += "00" + recentScore;
 		} else if (recentScore < 1000) {
 			recentScoreString += "0" + recentScore;
@@ -124,7 +128,9 @@ public class GameOver_MainCamera : MonoBehaviour {
 	}
 	void showTargetScoreText(int targetScore){
 		string targetString = "TARGET: ";
-		if (targetScore < 100) {
+		if (targetScore < 10) {
+			targetString += "000" + targetScore;
+		} else if (targetScore < 100) {
 			targetString += "00" + targetScore;
 		} else if (targetScore < 1000) {
 			targetString += "0" + targetScore;

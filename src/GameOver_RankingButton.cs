@@ -38,10 +38,14 @@ public class GameOver_RankingButton : MonoBehaviour
 			onGooglePlayConnected();
 		}else{
 			SA_Singleton<UM_GameServiceManager>.instance.Connect();
-			// Added after Connect and never removed, so repeated taps while disconnected submit
-			// and show several times.
+			// Added after Connect, once however often it is tapped, and removed with the button.
+			UM_GameServiceManager.OnPlayerConnected -= onGooglePlayConnected;
 			UM_GameServiceManager.OnPlayerConnected += onGooglePlayConnected;
 		}
+	}
+	
+	void OnDestroy(){
+		UM_GameServiceManager.OnPlayerConnected -= onGooglePlayConnected;
 	}
 	
 	void onGooglePlayConnected(){

@@ -428,8 +428,12 @@ public class Play_GamePanel : MonoBehaviour
             questionVisibled = RecentGameData.questionRequire - 1;
             for (int k = 0; k < questionVisibled; k++)
             {
-                int i_rand = UnityEngine.Random.Range(0, GAME_COLUMN);
-                int j_rand = UnityEngine.Random.Range(0, GAME_ROW);
+                int i_rand, j_rand;
+                do
+                {
+                    i_rand = UnityEngine.Random.Range(0, GAME_COLUMN);
+                    j_rand = UnityEngine.Random.Range(0, GAME_ROW);
+                } while (matrixOutput[i_rand][j_rand] == 400);
                 matrixOutput[i_rand][j_rand] = 400;
             }
         }
@@ -440,8 +444,12 @@ public class Play_GamePanel : MonoBehaviour
             xVisibled = RecentGameData.xRequire - 1;
             for (int k = 0; k < xVisibled; k++)
             {
-                int i_rand = UnityEngine.Random.Range(0, GAME_COLUMN);
-                int j_rand = UnityEngine.Random.Range(0, GAME_ROW);
+                int i_rand, j_rand;
+                do
+                {
+                    i_rand = UnityEngine.Random.Range(0, GAME_COLUMN);
+                    j_rand = UnityEngine.Random.Range(0, GAME_ROW);
+                } while (matrixOutput[i_rand][j_rand] >= 400);
                 matrixOutput[i_rand][j_rand] = 500;
             }
         }
@@ -761,8 +769,8 @@ public class Play_GamePanel : MonoBehaviour
         NumberPosition output = null;
         // Converts a world point to a cell. The result is built as (row, column), so x indexes
         // GAME_MATRIX rows and y indexes columns, the same as in selections.
-        int newX = Mathf.Abs(Mathf.FloorToInt((mouse_row - MIN_X) / ITEM_WIDTH));
-        int newY = Mathf.Abs(Mathf.FloorToInt((mouse_col - MIN_Y) / ITEM_HEIGHT));
+        int newX = Mathf.FloorToInt((mouse_row - MIN_X) / ITEM_WIDTH);
+        int newY = Mathf.FloorToInt((mouse_col - MIN_Y) / ITEM_HEIGHT);
         if (newY >= 0 && newY <= GAME_ROW
             && newX >= 0 && newX <= GAME_COLUMN)
         {
@@ -1219,7 +1227,7 @@ public class Play_GamePanel : MonoBehaviour
 
     GameObject createRunningGhost()
     {
-        GameObject newGhost = new GameObject();
+        GameObject newGhost = null;
         Object prefab = Resources.Load("runningGhost");
         int MIN_COLUMN = 0;
         int MAX_COLUMN = GAME_COLUMN;
@@ -1291,8 +1299,8 @@ public class Play_GamePanel : MonoBehaviour
         else if (levelNumber == 6)
         {
             tutorialRow = new NumberPosition[2];
-            tutorialRow[0] = RecentGameData.doorPosition;
-            tutorialRow[1] = anhxtanhPosition;
+            tutorialRow[0] = new NumberPosition(RecentGameData.doorPosition.y, RecentGameData.doorPosition.x);
+            tutorialRow[1] = new NumberPosition(anhxtanhPosition.y, anhxtanhPosition.x);
         }
         if (tutorialRow != null && tutorialRow.Length > 0)
         {

@@ -45,7 +45,7 @@ public class Play_GhostRunningScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		waitCounter += Time.deltaTime;
-		if (waitCounter >= WAITING_TIME) {
+		if (waitCounter >= WAITING_TIME && GHOST_HEALTH > 0) {
 			// The int overload of Random.Range excludes the max, so columns run 0 to GAME_COLUMN -
 			// 1.
 			int rndPosition = Random.Range(0, GAME_COLUMN);
@@ -125,7 +125,7 @@ public class Play_GhostRunningScript : MonoBehaviour {
 	}
 
 	void OnTriggerEnter2D(Collider2D other) {
-		if (other.tag.Equals("bullet")) {
+		if (other.tag.Equals("bullet") && GHOST_HEALTH > 0) {
 			onAttacked();
 		}
 	}

@@ -13,11 +13,10 @@ public class Play_NumberGhostScript : MonoBehaviour {
 	private bool isShowText;
 
 	/// <summary>
-	/// Sized from the screen width when the component is created, e.g. 1080 wide gives a 324 by 108
-	/// bubble.
+	/// Sized from the screen width in Start, e.g. 1080 wide gives a 324 by 108 bubble.
 	/// </summary>
-	private int BACKGROUND_W = (int) (Screen.width * 0.3);
-	private int BACKGROUND_H = (int) (Screen.width * 0.1);
+	private int BACKGROUND_W;
+	private int BACKGROUND_H;
 	private int WAITING_TIME = 7; // giay
 
 
@@ -27,12 +26,14 @@ public class Play_NumberGhostScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		BACKGROUND_W = (int) (Screen.width * 0.3);
+		BACKGROUND_H = (int) (Screen.width * 0.1);
 		TEXT_FONT = Resources.Load<Font>("upcib");
 		animator = GetComponent<Animator>();
 		textPosition = Camera.main.WorldToScreenPoint(transform.position);
 		// Screen points count y from the bottom and GUI rects from the top, so y is flipped, then
 		// moved up 150 pixels.
-		textPosition.y = Screen.currentResolution.height - textPosition.y - 150;
+		textPosition.y = Screen.height - textPosition.y - 150;
 		content.text = text;
 	}
 	

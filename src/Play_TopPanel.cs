@@ -54,7 +54,9 @@ public class Play_TopPanel : MonoBehaviour {
 
 	public void setTargetScoreView(int targetScore) {
 		string score;
-		if (targetScore < 100) {
+		if (targetScore < 10) {
+			score = "000" + targetScore;
+		} else if (targetScore < 100) {
 			score = "00" + targetScore;
 		} else if (targetScore < 1000) {
 			score = "0" + targetScore;

@@ -55,9 +55,9 @@ public class SmallScoreScript : MonoBehaviour {
 	public void CreateScoreText(Vector3 positionVector, string textScore) 
 	{
 		textPosition = Camera.main.WorldToScreenPoint(positionVector);
-		// GUI y runs downward, so screen y is flipped against the display height and raised 100
+		// GUI y runs downward, so screen y is flipped against the screen height and raised 100
 		// pixels.
-		textPosition.y = Screen.currentResolution.height - textPosition.y - 100;
+		textPosition.y = Screen.height - textPosition.y - 100;
 		counter = ALIVE_TIME;
 		labelSize = LABEL_SMALL_SIZE;
 		isShowScore = true;

@@ -102,6 +102,11 @@ public class JobTests
 		Assert.Contains("Require Text: Get 150 points", screen);
 		Assert.Contains("Require Text: Bring the man to the door", screen);
 		Assert.DoesNotContain("tutorial hand", screen);
+
+		// the door tutorial lights the door's own cell: its x is the column, its y the row
+		G.Level(6, () => RecentGameData.doorPosition = new NumberPosition(6, 2));
+		G.Run("tap PlayButton");
+		Assert.Equal(-200f, G.Get<GameObject[,]>(G.Panel, "NUMBERS")[2, 6].transform.position.z);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -131,7 +136,19 @@ public class JobTests
 		G.Swipe(G.FindLine(false));
 		Assert.Equal("FAULT RESULT !!!", G.Line("BoardText"));
 		Assert.Equal("17", G.Line("Turns"));
+
+		// a touch just left of the board selects nothing
+		G.Run("swipe 0 -1 0 3");
+		Assert.Equal("17", G.Line("Turns"));
 		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void Goal_QuestionTilesStartOnCellsOfTheirOwn() {
+		// seed 11 picks one cell twice for level 16's two question tiles
+		G.Reset(11);
+		G.Level(16);
+		Assert.Equal(RecentGameData.questionRequire - 1, G.Matrix.SelectMany(row => row).Count(v => v == 400));
 	}
 
 	[Theory]
@@ -220,6 +237,13 @@ public class JobTests
 		Assert.Contains(10, G.Matrix.SelectMany(row => row));
 		Engine.Run(3.1f);
 		Assert.Equal(3, Application.loadedLevel);
+
+		// question tiles keep their code, and do not lose the level, when the numbers rise
+		G.Level(21, () => { RecentGameData.listLevelType[2] = true; RecentGameData.questionRequire = 3; });
+		G.Run("tap PlayButton");
+		G.Swipe(G.FindLine(false));
+		Assert.Contains(400, G.Matrix.SelectMany(row => row));
+		Assert.False(G.Get<bool>(G.Panel, "isGameFinish"));
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -362,7 +386,9 @@ public class JobTests
 		G.Level(3);
 		RecentGameData.recentScore = 120;
 		G.Scene(3);
-		string log = G.Log(() => G.Run("tap RankingButton"));
+		// tapped twice before the service connects
+		string log = G.Log(() => { GameObject.Find("RankingButton").SendMessage("OnMouseDown"); G.Run("tap RankingButton"); });
+		Assert.Single(log.Split('\n'), l => l.StartsWith("Submit score"));
 		Assert.Equal(UM_ConnectionState.CONNECTED, SA_Singleton<UM_GameServiceManager>.instance.ConnectionSate);
 		Assert.Contains("Submit score 120 to numberPuzzle_LB_3", log);
 		Assert.Contains("Leaderboard numberPuzzle_LB_3: best score 120", log);
@@ -384,6 +410,11 @@ public class JobTests
 		string[] drags = { "drag 100 480 500 480", "drag 600 480 100 480", "drag 300 480 340 480" };
 		string[] x = drags.Select(drag => { G.Scene(1); G.Run(drag); return G.Line("SwipeStrip x"); }).ToArray();
 		Assert.Equal(new[] { "300", "-213.33334", "0" }, x);
+		// a short swipe after a long one, on the same strip, goes back to where it began
+		G.Run("drag 100 0 600 0");
+		string began = G.Line("SwipeStrip x");
+		G.Run("drag 500 0 540 0");
+		Assert.Equal(began, G.Line("SwipeStrip x"));
 	}
 
 	[Fact]

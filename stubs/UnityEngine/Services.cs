@@ -48,17 +48,10 @@ namespace UnityEngine
 		}
 	}
 
-	public struct Resolution
-	{
-		public int width;
-		public int height;
-	}
-
 	public static class Screen
 	{
 		public static int width { get { return 640; } }
 		public static int height { get { return 960; } }
-		public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
 		public static int sleepTimeout { get; set; }
 	}
 
