@@ -172,6 +172,7 @@ namespace UnityEngine
 					destroyNow(child.gameObject);
 				}
 				go.transform.SetParent(null, false);
+				Send(go, "OnDestroy", null);
 				foreach (Component component in go.components) {
 					component.destroyed = true;
 				}
@@ -180,6 +181,7 @@ namespace UnityEngine
 			} else if (obj is Component component) {
 				component.gameObject.components.Remove(component);
 				if (component is MonoBehaviour b) {
+					call(b, "OnDestroy");
 					behaviours.Remove(b);
 				}
 			}
