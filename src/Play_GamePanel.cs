@@ -186,7 +186,7 @@ public class Play_GamePanel : MonoBehaviour
 
     private void processMatchDoor()
     {
-        anhxtanhNumberScript.updateAnhxtanhNumberAnimation(2);
+        anhxtanhNumberScript.updateAnhxtanhNumberAnimation(Play_AnhxtanhNumberScript.ANHXTANH_DOOR);
 
         Sprite doorOpenSprite = Resources.Load("Images/doorOpen", typeof(Sprite)) as Sprite;
         doorNumber.GetComponent<SpriteRenderer>().sprite = doorOpenSprite;
@@ -199,9 +199,9 @@ public class Play_GamePanel : MonoBehaviour
     private void processMatchGhost(GameObject ghost)
     {
         Play_NumberGhostScript ghostScript = (Play_NumberGhostScript)ghost.GetComponent(typeof(Play_NumberGhostScript));
-        ghostScript.updateAnimation(0);
+        ghostScript.updateAnimation(Play_NumberGhostScript.GHOST_ANIMATION);
 
-        anhxtanhNumberScript.updateAnhxtanhNumberAnimation(1);
+        anhxtanhNumberScript.updateAnhxtanhNumberAnimation(Play_AnhxtanhNumberScript.ANHXTANH_GHOST);
         gameFinish();
     }
 
@@ -243,7 +243,7 @@ public class Play_GamePanel : MonoBehaviour
 
         if (isMove)
         {
-            anhxtanhNumberScript.updateAnhxtanhNumberAnimation(0);
+            anhxtanhNumberScript.updateAnhxtanhNumberAnimation(Play_AnhxtanhNumberScript.ANHXTANH_STEP);
             // The character's x is a column and its y is a row, the reverse of selection
             // positions. That is why x is scaled by ITEM_WIDTH from MIN_X here.
             Vector3 newVector = new Vector3(MIN_X + anhxtanhTempPosition.x * ITEM_WIDTH + (ITEM_WIDTH / 2),
@@ -433,8 +433,8 @@ public class Play_GamePanel : MonoBehaviour
                 {
                     i_rand = UnityEngine.Random.Range(0, GAME_COLUMN);
                     j_rand = UnityEngine.Random.Range(0, GAME_ROW);
-                } while (matrixOutput[i_rand][j_rand] == 400);
-                matrixOutput[i_rand][j_rand] = 400;
+                } while (matrixOutput[i_rand][j_rand] == BusinessCalculator.QUESTION_NUMBER);
+                matrixOutput[i_rand][j_rand] = BusinessCalculator.QUESTION_NUMBER;
             }
         }
 
@@ -449,8 +449,8 @@ public class Play_GamePanel : MonoBehaviour
                 {
                     i_rand = UnityEngine.Random.Range(0, GAME_COLUMN);
                     j_rand = UnityEngine.Random.Range(0, GAME_ROW);
-                } while (matrixOutput[i_rand][j_rand] >= 400);
-                matrixOutput[i_rand][j_rand] = 500;
+                } while (matrixOutput[i_rand][j_rand] >= BusinessCalculator.QUESTION_NUMBER);
+                matrixOutput[i_rand][j_rand] = BusinessCalculator.X_NUMBER;
             }
         }
         return matrixOutput;
@@ -482,15 +482,15 @@ public class Play_GamePanel : MonoBehaviour
             anhxtanhTempPosition.x = RecentGameData.anhxanhPosition.x;
             anhxtanhTempPosition.y = RecentGameData.anhxanhPosition.y;
             // Overlay objects sit at z 5, and number tiles at z 10.
-            anhxtanhNumber = createDoorObject(RecentGameData.anhxanhPosition.x, RecentGameData.anhxanhPosition.y, 100);
+            anhxtanhNumber = createDoorObject(RecentGameData.anhxanhPosition.x, RecentGameData.anhxanhPosition.y, BusinessCalculator.ANHXTANH_NUMBER);
             anhxtanhNumberScript = (Play_AnhxtanhNumberScript)anhxtanhNumber.GetComponent(typeof(Play_AnhxtanhNumberScript));
-            doorNumber = createDoorObject(RecentGameData.doorPosition.x, RecentGameData.doorPosition.y, 200);
+            doorNumber = createDoorObject(RecentGameData.doorPosition.x, RecentGameData.doorPosition.y, BusinessCalculator.DOOR_NUMBER);
             if (RecentGameData.ghostPositions != null && RecentGameData.ghostPositions.Length > 0)
             {
                 ghostNumber = new GameObject[RecentGameData.ghostPositions.Length];
                 for (int i = 0; i < RecentGameData.ghostPositions.Length; i++)
                 {
-                    ghostNumber[i] = createDoorObject(RecentGameData.ghostPositions[i].x, RecentGameData.ghostPositions[i].y, 300);
+                    ghostNumber[i] = createDoorObject(RecentGameData.ghostPositions[i].x, RecentGameData.ghostPositions[i].y, BusinessCalculator.NUCLEAR_NUMBER);
                 }
             }
         }
@@ -503,7 +503,7 @@ public class Play_GamePanel : MonoBehaviour
         GameObject newItem = (GameObject)Instantiate(prefab, positionVector, Quaternion.identity);
         newItem.transform.parent = transform;
         newItem.transform.localScale = NUMBER_SCALE_VECTOR;
-        if (itemType != 100 || itemType != 200 || itemType != 300)
+        if (itemType != BusinessCalculator.ANHXTANH_NUMBER || itemType != BusinessCalculator.DOOR_NUMBER || itemType != BusinessCalculator.NUCLEAR_NUMBER)
         {
             Play_NumberScript numberScript = newItem.GetComponent<Play_NumberScript>();
             if (numberScript)
@@ -745,12 +745,12 @@ public class Play_GamePanel : MonoBehaviour
                         && turnLeft < 13
                         && questionVisibled < RecentGameData.questionRequire)
                     {
-                        createNumber = 400; //type =2 question
+                        createNumber = BusinessCalculator.QUESTION_NUMBER;
                         questionVisibled++;
                     }
                     else if (RecentGameData.listLevelType[4] && turnLeft < 13 && xVisibled < RecentGameData.xRequire)
                     {
-                        createNumber = 500; //type =3 question x
+                        createNumber = BusinessCalculator.X_NUMBER;
                         xVisibled++;
                     }
                     else
@@ -891,7 +891,7 @@ public class Play_GamePanel : MonoBehaviour
             {
                 // Each question or x tile eaten adds 100 on top of the line score and updates the
                 // table count. The target is done when the remaining count falls to 0 or below.
-                if (gameObject[i].GetComponent<Play_NumberScript>().numberType == 400)
+                if (gameObject[i].GetComponent<Play_NumberScript>().numberType == BusinessCalculator.QUESTION_NUMBER)
                 {
                     questionEated--;
                     tableScript.changeQuestionRequire(RecentGameData.questionRequire - questionEated, RecentGameData.questionRequire);
@@ -902,7 +902,7 @@ public class Play_GamePanel : MonoBehaviour
                         playSoundDoneTarget();
                     }
                 }
-                else if (gameObject[i].GetComponent<Play_NumberScript>().numberType == 500)
+                else if (gameObject[i].GetComponent<Play_NumberScript>().numberType == BusinessCalculator.X_NUMBER)
                 {
                     xEated--;
                     tableScript.changeQuestionRequire(RecentGameData.xRequire - xEated, RecentGameData.xRequire);
@@ -966,11 +966,11 @@ public class Play_GamePanel : MonoBehaviour
             // Eating next to an x tile (500) turns it into a question tile (400). A question tile
             // becomes a random digit from 2 to 8, since the upper bound of Random.Range is
             // exclusive for ints.
-            if (GAME_MATRIX[x_index][y_index] == 500)
+            if (GAME_MATRIX[x_index][y_index] == BusinessCalculator.X_NUMBER)
             {
-                chageNumber = 400;
+                chageNumber = BusinessCalculator.QUESTION_NUMBER;
             }
-            else if (GAME_MATRIX[x_index][y_index] == 400)
+            else if (GAME_MATRIX[x_index][y_index] == BusinessCalculator.QUESTION_NUMBER)
             {
                 chageNumber = UnityEngine.Random.Range(2, 9);
             }

@@ -105,11 +105,11 @@ public class Play_NumberScript : MonoBehaviour {
 			animator.SetInteger(ANIMATION_NUMBER_STATUS, ANI_IS_X);
 			break;
 		// These values show an empty label.
-		case 100:
+		case BusinessCalculator.ANHXTANH_NUMBER:
 			break;
-		case 200:
+		case BusinessCalculator.DOOR_NUMBER:
 			break;
-		case 300:
+		case BusinessCalculator.NUCLEAR_NUMBER:
 			break;
 		default:
 			text = text + number;
