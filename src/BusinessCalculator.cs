@@ -640,12 +640,12 @@ public class BusinessCalculator {
                         }
                     }
                 }
-                else if (num == 2)//QUESTION
+                else if (num == ConstantConfig.REQUIRE_QUESTION)
                 {
                     string value = levelElement.Element("questionrequire").Value;
                     RecentGameData.questionRequire = int.Parse(value);
                 }
-                else if (num == 5)//NUMBER
+                else if (num == ConstantConfig.REQUIRE_BOARD)
                 {
                     string value = levelElement.Element("numberrequire").Value;
                     RecentGameData.numberRequire = splitNumberFromString(value);
@@ -659,7 +659,7 @@ public class BusinessCalculator {
                     RecentGameData.secondScore = int.Parse(tempSecond);
                     RecentGameData.thirdScore = int.Parse(tempThird);
                 }
-                else if (num == 4)//X
+                else if (num == ConstantConfig.REQUIRE_BOX)
                 {
                     string value = levelElement.Element("xrequire").Value;
                     RecentGameData.xRequire = int.Parse(value);

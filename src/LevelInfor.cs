@@ -9,16 +9,16 @@ public class LevelInfor {
 		case 1:
 			levelText = "Get " + RecentGameData.firstScore + " points";
 			break;
-		case 2:
+		case ConstantConfig.REQUIRE_QUESTION:
 			levelText = "Eat " + RecentGameData.questionRequire + " question tiles";
 			break;
 		case 3:
 			levelText = "Bring the man to the door";
 			break;
-		case 4:
+		case ConstantConfig.REQUIRE_BOX:
 			levelText = "Eat " + RecentGameData.xRequire + " X tiles";
 			break;
-		case 5:
+		case ConstantConfig.REQUIRE_BOARD:
 			levelText = "Eat the numbers in the table";
 			break;
 		case 6:

@@ -349,7 +349,7 @@ public class Play_GamePanel : MonoBehaviour
             targetScore = RecentGameData.firstScore;
         }
 
-        if (RecentGameData.listLevelType[2])
+        if (RecentGameData.listLevelType[ConstantConfig.REQUIRE_QUESTION])
         {
             questionEated = RecentGameData.questionRequire;
         }
@@ -360,12 +360,12 @@ public class Play_GamePanel : MonoBehaviour
             InvokeRepeating("updateAnhxtanhNumber", 0, 0.6f);
         }
 
-        if (RecentGameData.listLevelType[5])
+        if (RecentGameData.listLevelType[ConstantConfig.REQUIRE_BOARD])
         {
             requireNumbers = RecentGameData.getNumberRequire();
         }
 
-        if (RecentGameData.listLevelType[4])
+        if (RecentGameData.listLevelType[ConstantConfig.REQUIRE_BOX])
         {
             xEated = RecentGameData.xRequire;
         }
@@ -423,7 +423,7 @@ public class Play_GamePanel : MonoBehaviour
         }
 
         // check require question
-        if (RecentGameData.listLevelType[2])
+        if (RecentGameData.listLevelType[ConstantConfig.REQUIRE_QUESTION])
         {
             questionVisibled = RecentGameData.questionRequire - 1;
             for (int k = 0; k < questionVisibled; k++)
@@ -439,7 +439,7 @@ public class Play_GamePanel : MonoBehaviour
         }
 
         // check eat x number
-        if (RecentGameData.listLevelType[4])
+        if (RecentGameData.listLevelType[ConstantConfig.REQUIRE_BOX])
         {
             xVisibled = RecentGameData.xRequire - 1;
             for (int k = 0; k < xVisibled; k++)
@@ -715,7 +715,7 @@ public class Play_GamePanel : MonoBehaviour
         }
 
 
-        if (RecentGameData.listLevelType[2] || RecentGameData.listLevelType[4])
+        if (RecentGameData.listLevelType[ConstantConfig.REQUIRE_QUESTION] || RecentGameData.listLevelType[ConstantConfig.REQUIRE_BOX])
         {
             NumberPosition[] nearObject = BusinessCalculator.checkNearObject(GAME_MATRIX, selected);
             if (nearObject != null && nearObject.Length > 0)
@@ -741,14 +741,14 @@ public class Play_GamePanel : MonoBehaviour
                     // Special tiles come back only once fewer than 13 turns remain, and only until
                     // the visible count reaches the requirement. When both types are on, a
                     // question tile is chosen first.
-                    if (RecentGameData.listLevelType[2]
+                    if (RecentGameData.listLevelType[ConstantConfig.REQUIRE_QUESTION]
                         && turnLeft < 13
                         && questionVisibled < RecentGameData.questionRequire)
                     {
                         createNumber = BusinessCalculator.QUESTION_NUMBER;
                         questionVisibled++;
                     }
-                    else if (RecentGameData.listLevelType[4] && turnLeft < 13 && xVisibled < RecentGameData.xRequire)
+                    else if (RecentGameData.listLevelType[ConstantConfig.REQUIRE_BOX] && turnLeft < 13 && xVisibled < RecentGameData.xRequire)
                     {
                         createNumber = BusinessCalculator.X_NUMBER;
                         xVisibled++;
@@ -854,7 +854,7 @@ public class Play_GamePanel : MonoBehaviour
         {
             bool is_delay = false;
             float delay = 0;
-            if (RecentGameData.listLevelType[5] && !isDoneTargets[5])
+            if (RecentGameData.listLevelType[ConstantConfig.REQUIRE_BOARD] && !isDoneTargets[ConstantConfig.REQUIRE_BOARD])
             {
                 // Each eaten value crosses off at most one matching required entry. It is marked
                 // -10 because checkPassRequireNumbes treats any value at or above 0 as still
@@ -877,17 +877,17 @@ public class Play_GamePanel : MonoBehaviour
             {
                 delay = 2f;
                 StartCoroutine(moveNumberObject(gameObject[i], new Vector3(50f, 120f, 10f), delay));
-                if (!isDoneTargets[5])
+                if (!isDoneTargets[ConstantConfig.REQUIRE_BOARD])
                 {
-                    isDoneTargets[5] = checkPassRequireNumbes();
-                    if (isDoneTargets[5])
+                    isDoneTargets[ConstantConfig.REQUIRE_BOARD] = checkPassRequireNumbes();
+                    if (isDoneTargets[ConstantConfig.REQUIRE_BOARD])
                     {
                         playSoundDoneTarget();
                     }
                 }
             }
 
-            if (RecentGameData.listLevelType[2] || RecentGameData.listLevelType[4])
+            if (RecentGameData.listLevelType[ConstantConfig.REQUIRE_QUESTION] || RecentGameData.listLevelType[ConstantConfig.REQUIRE_BOX])
             {
                 // Each question or x tile eaten adds 100 on top of the line score and updates the
                 // table count. The target is done when the remaining count falls to 0 or below.
@@ -896,9 +896,9 @@ public class Play_GamePanel : MonoBehaviour
                     questionEated--;
                     tableScript.changeQuestionRequire(RecentGameData.questionRequire - questionEated, RecentGameData.questionRequire);
                     addScore(gameObject[i].transform.position, 100);
-                    if (questionEated <= 0 && !isDoneTargets[2])
+                    if (questionEated <= 0 && !isDoneTargets[ConstantConfig.REQUIRE_QUESTION])
                     {
-                        isDoneTargets[2] = true;
+                        isDoneTargets[ConstantConfig.REQUIRE_QUESTION] = true;
                         playSoundDoneTarget();
                     }
                 }
@@ -907,9 +907,9 @@ public class Play_GamePanel : MonoBehaviour
                     xEated--;
                     tableScript.changeQuestionRequire(RecentGameData.xRequire - xEated, RecentGameData.xRequire);
                     addScore(gameObject[i].transform.position, 100);
-                    if (xEated <= 0 && !isDoneTargets[4])
+                    if (xEated <= 0 && !isDoneTargets[ConstantConfig.REQUIRE_BOX])
                     {
-                        isDoneTargets[4] = true;
+                        isDoneTargets[ConstantConfig.REQUIRE_BOX] = true;
                         playSoundDoneTarget();
                     }
                 }

@@ -153,16 +153,16 @@ public class Play_MenuButton : MonoBehaviour {
 		case 3:
 			spriteImage = Resources.Load("Images/number_100", typeof(Sprite)) as Sprite;
 			break;
-		case 2:
+		case ConstantConfig.REQUIRE_QUESTION:
 			spriteImage = Resources.Load("Images/number_400", typeof(Sprite)) as Sprite;
 			break;
-		case 4:
+		case ConstantConfig.REQUIRE_BOX:
 			spriteImage = Resources.Load("Images/number_500", typeof(Sprite)) as Sprite;
 			break;
 		case 1:
 			spriteImage = Resources.Load("Images/MisstionPoint", typeof(Sprite)) as Sprite;
 			break;
-		case 5:
+		case ConstantConfig.REQUIRE_BOARD:
 			spriteImage = Resources.Load("Images/MissionRequireNumber", typeof(Sprite)) as Sprite;
 			break;
 		case 7:
