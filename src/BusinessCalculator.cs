@@ -210,13 +210,13 @@ public class BusinessCalculator {
                 resultScore += 30;
                 break;
             case 4:
-                resultScore += BusinessCalculator.ANHXTANH_NUMBER;
+                resultScore += 100;
                 break;
             case 5:
-                resultScore += BusinessCalculator.DOOR_NUMBER;
+                resultScore += 200;
                 break;
             case 6:
-                resultScore += BusinessCalculator.X_NUMBER;
+                resultScore += 500;
                 break;
             case 7:
                 resultScore += 1000;
@@ -229,7 +229,7 @@ public class BusinessCalculator {
             tempValue = selectedNumber[i];
             if (tempValue == 0 || tempValue == 9)
             {
-                resultScore += BusinessCalculator.ANHXTANH_NUMBER;
+                resultScore += 100;
             }
         }
         return resultScore;
@@ -611,9 +611,8 @@ public class BusinessCalculator {
                 {
                     string anhXanhPosition = levelElement.Element("anhxtanh_position").Value;
                     string doorPosition = levelElement.Element("door_position").Value;
-                    // SUB and ADD are used here only as indices 0 and 1 into the parsed list.
-                    RecentGameData.anhxanhPosition = readPositionFromString(anhXanhPosition, BusinessCalculator.SUB, BusinessCalculator.ADD);
-                    RecentGameData.doorPosition = readPositionFromString(doorPosition, BusinessCalculator.SUB, BusinessCalculator.ADD);
+                    RecentGameData.anhxanhPosition = readPositionFromString(anhXanhPosition, 0, 1);
+                    RecentGameData.doorPosition = readPositionFromString(doorPosition, 0, 1);
                     XElement ghostPos = levelElement.Element("nuclear_position");
                     if (ghostPos != null)
                     {
@@ -623,18 +622,18 @@ public class BusinessCalculator {
                         if (positionString.Length == 3)
                         {
                             RecentGameData.ghostPositions = new NumberPosition[1];
-                            RecentGameData.ghostPositions[0] = readPositionFromString(positionString, BusinessCalculator.SUB, BusinessCalculator.ADD);
+                            RecentGameData.ghostPositions[0] = readPositionFromString(positionString, 0, 1);
                         }
                         else if (positionString.Length == 7)
                         {
                             RecentGameData.ghostPositions = new NumberPosition[2];
-                            RecentGameData.ghostPositions[0] = readPositionFromString(positionString, BusinessCalculator.SUB, BusinessCalculator.ADD);
+                            RecentGameData.ghostPositions[0] = readPositionFromString(positionString, 0, 1);
                             RecentGameData.ghostPositions[1] = readPositionFromString(positionString, 2, 3);
                         }
                         else if (positionString.Length == 11)
                         {
                             RecentGameData.ghostPositions = new NumberPosition[3];
-                            RecentGameData.ghostPositions[0] = readPositionFromString(positionString, BusinessCalculator.SUB, BusinessCalculator.ADD);
+                            RecentGameData.ghostPositions[0] = readPositionFromString(positionString, 0, 1);
                             RecentGameData.ghostPositions[1] = readPositionFromString(positionString, 2, 3);
                             RecentGameData.ghostPositions[2] = readPositionFromString(positionString, 4, 5);
                         }
