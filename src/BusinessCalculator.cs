@@ -299,18 +299,16 @@ public class BusinessCalculator {
         NumberPosition[] result = null;
         int rowLength = inputMatrix.Length;
         int[] values;
-        int rowIndex;
         for (int i = 0; i < rowLength; i++)
         {
-            rowIndex = i;
-            values = inputMatrix[rowIndex];
-            values = checkTrueSelected(inputMatrix, rowIndex, values, true);
+            values = inputMatrix[i];
+            values = checkTrueSelected(inputMatrix, i, values, true);
             if (values != null && values.Length > 0)
             {
                 result = new NumberPosition[values.Length];
                 for (int j = 0; j < values.Length; j++)
                 {
-                    result[j] = new NumberPosition(rowIndex, values[j]);
+                    result[j] = new NumberPosition(i, values[j]);
                 }
                 break;
             }
@@ -327,23 +325,21 @@ public class BusinessCalculator {
         int rowLength = inputMatrix.Length;
         int colLength = inputMatrix[0].Length;
         int[] values;
-        int colIndex;
         for (int i = 0; i < colLength; i++)
         {
-            colIndex = i;
             values = new int[rowLength];
             for (int j = 0; j < rowLength; j++)
             {
-                values[j] = inputMatrix[j][colIndex];
+                values[j] = inputMatrix[j][i];
             }
 
-            values = checkTrueSelected(inputMatrix, colIndex, values, false);
+            values = checkTrueSelected(inputMatrix, i, values, false);
             if (values != null && values.Length > 0)
             {
                 result = new NumberPosition[values.Length];
                 for (int j = 0; j < values.Length; j++)
                 {
-                    result[j] = new NumberPosition(values[j], colIndex);
+                    result[j] = new NumberPosition(values[j], i);
                 }
                 break;
             }
@@ -402,9 +398,7 @@ public class BusinessCalculator {
     /*Get game business 1 dimension array*/
     public static string checkGameBusiness(int[] selectedNumbers) {
 
-        string result = string.Empty;
-        result = checkArrayBusiness(selectedNumbers);
-        return result;
+        return checkArrayBusiness(selectedNumbers);
     }
 
     /// <summary>

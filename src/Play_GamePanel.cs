@@ -1074,10 +1074,8 @@ public class Play_GamePanel : MonoBehaviour
 
     int addBonusScore()
     {
-        int result = 0;
         // Gives 100 per remaining turn, so 5 turns left gives 500.
-        result = 100 * turnLeft;
-        return result;
+        return 100 * turnLeft;
     }
 
     /// <summary>

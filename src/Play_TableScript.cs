@@ -78,7 +78,7 @@ public class Play_TableScript : MonoBehaviour {
 		separateLength = NUMBER_SIZE * position;
 		// Integer division adds a 4-unit gap after every pair: positions 1, 2 and 3 land at x 18,
 		// 41 and 60.
-		separateLength = separateLength + (int) position/2 * SEPARATE_NUMBER_LENGTH;
+		separateLength = separateLength + position/2 * SEPARATE_NUMBER_LENGTH;
 		Vector3 tempPosition = new Vector3(separateLength - 1, 120, 10f);
 		requireNumberObject.transform.position = tempPosition;
 		requireNumberObject.GetComponentInChildren<TextMesh>().text = "" + numberRequire;

@@ -47,8 +47,6 @@ public class SwipeControler : MonoBehaviour {
 					// A rightward step moves the object along world x by the pixel delta. A
 					// leftward step calls moveNextFrame.
 					if(lp.x > fp.x) {
-						Vector3 v3 = new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z);
-						var curPosition = Camera.main.ScreenToWorldPoint (v3);
 						var trans = transform.position;
 						trans.x += lp.x - fp.x;
 						transform.position = trans;
