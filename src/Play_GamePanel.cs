@@ -764,13 +764,13 @@ public class Play_GamePanel : MonoBehaviour
         }
     }
 
-    NumberPosition getRecentNumberPosition(float mouse_row, float mouse_col)
+    NumberPosition getRecentNumberPosition(float mouse_x, float mouse_y)
     {
         NumberPosition output = null;
         // Converts a world point to a cell. The result is built as (row, column), so x indexes
         // GAME_MATRIX rows and y indexes columns, the same as in selections.
-        int newX = Mathf.FloorToInt((mouse_row - MIN_X) / ITEM_WIDTH);
-        int newY = Mathf.FloorToInt((mouse_col - MIN_Y) / ITEM_HEIGHT);
+        int newX = Mathf.FloorToInt((mouse_x - MIN_X) / ITEM_WIDTH);
+        int newY = Mathf.FloorToInt((mouse_y - MIN_Y) / ITEM_HEIGHT);
         if (newY >= 0 && newY <= GAME_ROW
             && newX >= 0 && newX <= GAME_COLUMN)
         {

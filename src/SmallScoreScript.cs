@@ -64,11 +64,11 @@ public class SmallScoreScript : MonoBehaviour {
 		content.text = textScore;
 		
 		// The coroutine hides the label after ALIVE_TIME. counter only drives the size switch.
-		StartCoroutine(destroyMySelft(ALIVE_TIME));
+		StartCoroutine(hideScoreText(ALIVE_TIME));
 	}
 	
 	//hide the score text after the delay
-	IEnumerator destroyMySelft(float delay) {
+	IEnumerator hideScoreText(float delay) {
 		yield return new WaitForSeconds(delay);
 		isShowScore = false;
 	}
