@@ -1,4 +1,4 @@
-// The rules the jobs rest on: equations, scores, the board update, level data, texts, the end of a level.
+// The rules the game rests on: equations, scores, the board update, level data, texts, the end of a level.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,10 +1,10 @@
-// One test for each job of DESIGN.md, driven through the host's scenes and commands.
+// One test for each thing the game does, driven through the host's scenes and commands.
 using System.Linq;
 using Facebook;
 using UnityEngine;
 using Xunit;
 
-public class JobTests
+public class GameTests
 {
 	static Animator animator(string name) {
 		return Engine.Objects.First(o => o.name.StartsWith(name)).GetComponent<Animator>();
