@@ -3,8 +3,8 @@
 /// </summary>
 public class ConstantConfig {
 
-	public const int CHAR_QUESTION = 400;
-	public const int CHAR_ORANGE = 500;	// the X tile
+	public const int CHAR_QUESTION = BusinessCalculator.QUESTION_NUMBER;
+	public const int CHAR_ORANGE = BusinessCalculator.X_NUMBER;	// the X tile
 
 	public const int REQUIRE_QUESTION = 2;
 	public const int REQUIRE_BOX = 4;
